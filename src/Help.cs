@@ -39,6 +39,9 @@ public class Help : MonoBehaviour {
 	public void racehelpHide(){
 		if(!race)
         {
+			race = true;
+			raceHelp.SetActive(false);
+			brakeHelp.SetActive(true);
 		}
 	}
 	public void brakeHelpHide(){

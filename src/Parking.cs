@@ -70,7 +70,7 @@ public class Parking : MonoBehaviour {
 	
 	/// <summary>
 	/// Hides the call and the inner camera. The follow camera is moved to camPath and its
-	/// CharactersScript is started.
+	/// CharactersScript is started; the level completes 5 s later.
 	/// </summary>
 	public void called(){
 		if(!called_help){
@@ -83,5 +83,6 @@ public class Parking : MonoBehaviour {
 		}
 		GameObject.Find("Main Camera").GetComponent<SmoothFollow>().SetTarget(camPath.transform);
 		camPath.GetComponent<CharactersScript>().enabled=true;
+		Invoke("levelCompleted",5);
 	}
 }

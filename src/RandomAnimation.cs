@@ -12,10 +12,11 @@ public class RandomAnimation : MonoBehaviour {
 		if(!played)
 		{
 			// The integer Random.Range excludes its maximum, so this plays idle2 or idle3.
-			transform.animation.Play("idle"+ Random.Range(2,4));
+			string idle = "idle"+ Random.Range(2,4);
+			transform.animation.Play(idle);
 			played=true;
-			// The delay uses the default clip's length, not the clip just chosen.
-			Invoke("playNext",transform.animation.clip.length);
+			// The delay is the length of the clip just chosen.
+			Invoke("playNext",transform.animation[idle].length);
 			
 		}
 	}

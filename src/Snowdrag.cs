@@ -20,7 +20,7 @@ public class Snowdrag : MonoBehaviour {
             // Per-frame moves are summed, so this measures path length, not distance from the
             // start.
             distancecovered = distancecovered + (transform.position - startposition).magnitude;
-            transform.localScale = new Vector3(2, Mathf.Clamp(distancecovered / 10, 3, 0), 2);
+            transform.localScale = new Vector3(2, Mathf.Clamp(distancecovered / 10, 0, 3), 2);
             startposition = transform.position;
             
         

@@ -89,10 +89,10 @@ public class VehicleSelection : MonoBehaviour {
 	
 	public void SelectLevel()
 	{
-		// The loop body runs once with i = 0 and then breaks, so index 0 is always checked.
+		// The loop body runs once and then breaks, so the shown level, Counter, is checked.
 		for(i=0;i<Levels.Length;)
 		{
-		temp =i;
+		temp =Counter;
 		audio.PlayOneShot(click);
 		CheckLevelIslocked(temp);
 		break;
