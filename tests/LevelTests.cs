@@ -25,4 +25,112 @@ public class LevelTests : SceneTest
 		Assert.True(Help.helped);
 		Assert.False(hints[5].activeSelf);
 	}
+
+	[Fact]
+	public void ObjectiveIsTypedThenTheCrashedCarAndControlsTakeOver()
+	{
+		GameController game = Level(4);
+		Assert.Null(game.Message.text);
+		Assert.False(GameObject.Find("Objective"));
+		CarController vehicle = Make<CarController>("tow truck");
+		RotationCarController wheel = vehicle.gameObject.AddComponent<RotationCarController>();
+		vehicle.gameObject.AddComponent<Rigidbody>();
+		vehicle.enabled = wheel.enabled = false;
+		game.vehicle = vehicle.gameObject;
+		game.runningCar = new GameObject("running");
+		game.extraCar = new GameObject("extra");
+		game.crashedCar = Hidden("crashed");
+		game.TowParking = Hidden("TowParking");
+		game.arrow = Hidden("arrow");
+		game.type_sound = new AudioClip();
+		game.GameControls.SetActive(false);
+		game.showObjective();
+		Frames(5);
+		Assert.Equal("Tow i", game.Message.text);
+		Assert.Same(game.type_sound, game.audio.lastPlayed);
+		Frames(2);
+		Assert.Equal("Tow it", game.Message.text);
+		Assert.False(game.runningCar.activeSelf || game.extraCar.activeSelf);
+		Assert.True(game.crashedCar.activeSelf && game.TowParking.activeSelf && game.arrow.activeSelf);
+		Assert.Same(vehicle.transform, game.GetComponent<SmoothFollow>().target);
+		Frames(4);
+		Assert.True(GameObject.Find("Objective"));
+		Assert.False(game.GameControls.activeSelf);
+		Assert.False(vehicle.enabled);
+		Frames(1);
+		Assert.False(GameObject.Find("Objective"));
+		Assert.True(game.GameControls.activeSelf && vehicle.enabled && wheel.enabled);
+	}
+
+	[Fact]
+	public void PauseFreezesTimeUntilResumedButNotAfterGameOver()
+	{
+		GameController game = Level(5);
+		game.PauseGame();
+		Assert.True(GameController.IsGamePaused && game.PauseDialoge.activeSelf);
+		Assert.Equal(0, Time.timeScale);
+		game.ResumeGame();
+		Assert.False(GameController.IsGamePaused || game.PauseDialoge.activeSelf);
+		Assert.Equal(1, Time.timeScale);
+		game.RestartGame();
+		Assert.Equal(5, Application.requestedLevel);
+		game.NextButton();
+		Assert.Equal(6, Application.requestedLevel);
+		game.MainMenuButton();
+		Assert.Equal(1, Application.requestedLevel);
+		game.GameOverMessage(4);
+		Assert.Equal("Dialogs/voilation", Outcome(game));
+		game.ResumeGame();
+		game.PauseGame();
+		Assert.False(GameController.IsGamePaused || game.PauseDialoge.activeSelf);
+	}
+
+	[Fact]
+	public void WinScoresUnlocksTheNextLevelAndOffersNext()
+	{
+		PlayerPrefs.SetInt("Score", 1000);
+		GameController game = Level(5);
+		Frames(11);
+		game.GameOverMessage(1);
+		Assert.Equal("win", Outcome(game));
+		Assert.Equal("3 Sec", game.TimeGameOver.GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("2000", game.ScoreGameOver.GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(3, PlayerPrefs.GetInt("levels"));
+		Assert.True(game.Nextbutton.activeSelf && !game.GameControls.activeSelf);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal("Sounds/mission_complete", game.audio.lastPlayed.name);
+		Time.timeScale = 1;
+		Frames(8);
+		Assert.Equal(3, PlayerPrefs.GetInt("Seconds"));
+	}
+
+	[Fact]
+	public void LastLevelWinOffersNoNextAndKeepsHigherUnlocks()
+	{
+		PlayerPrefs.SetInt("levels", 12);
+		GameController game = Level(13);
+		game.GameOverMessage(1);
+		Assert.False(game.Nextbutton.activeSelf);
+		game = Level(6);
+		game.GameOverMessage(1);
+		Assert.Equal(12, PlayerPrefs.GetInt("levels"));
+		Assert.Equal("2000", game.ScoreGameOver.GetComponent<UnityEngine.UI.Text>().text);
+	}
+
+	[Fact]
+	public void SceneObjectiveIsTypedLetterByLetterThenOkShows()
+	{
+		Application.loadedLevel = 4;
+		ObjectiveText objective = Make<ObjectiveText>("objective");
+		objective.objtext = Make<UnityEngine.UI.Text>("text");
+		objective.okButton = Hidden("OK");
+		Frames(6);
+		Assert.Equal("The C", objective.objtext.text);
+		Frames(50);
+		Assert.Equal("The City Heights, Western Town is on fire, please help.", objective.objtext.text);
+		Frames(4);
+		Assert.False(objective.okButton.activeSelf);
+		Frames(1);
+		Assert.True(objective.okButton.activeSelf);
+	}
 }
