@@ -92,4 +92,225 @@ public class MissionTests : SceneTest
 		blade.SendMessage("OnTriggerExit", body);
 		Assert.False(blade.bladeSnow.activeSelf);
 	}
+
+	static T Tagged<T>(string name, string tag) where T : Component, new()
+	{
+		T component = Make<T>(name);
+		component.tag = tag;
+		return component;
+	}
+
+	[Fact]
+	public void WateringEveryPatchWinsOnceAndTheFieldTurnsTheWaterOn()
+	{
+		Collider[] patches = { Tagged<BoxCollider>("patch1", "patch"), Tagged<BoxCollider>("patch2", "patch") };
+		foreach (Collider patch in patches)
+			patch.gameObject.AddComponent<MeshRenderer>().enabled = false;
+		CarController tractor = Make<CarController>("tractor");
+		RotationCarController wheel = tractor.gameObject.AddComponent<RotationCarController>();
+		Rigidbody body = tractor.gameObject.AddComponent<Rigidbody>();
+		CropGrowth crops = tractor.gameObject.AddComponent<CropGrowth>();
+		ParticleEmitter water = Make<ParticleEmitter>("water");
+		crops.waterParticles = new[] { water.gameObject };
+		crops.arrow1 = new GameObject("arrow1");
+		crops.arrow2 = new GameObject("arrow2");
+		GameController game = Level(7);
+		Collider field = Tagged<BoxCollider>("field", "field");
+		crops.SendMessage("OnTriggerEnter", field);
+		Assert.True(water.emit && !crops.arrow1.activeSelf);
+		crops.SendMessage("OnTriggerExit", field);
+		Assert.True(!water.emit && crops.arrow2.activeSelf);
+		CarController.reverse = true;
+		crops.SendMessage("OnTriggerEnter", patches[0]);
+		Assert.False(patches[0].GetComponent<MeshRenderer>().enabled);
+		CarController.reverse = false;
+		crops.SendMessage("OnTriggerEnter", patches[0]);
+		crops.SendMessage("OnTriggerEnter", patches[0]);
+		Assert.True(patches[0].GetComponent<MeshRenderer>().enabled && game.GameControls.activeSelf);
+		body.velocity = new Vector3(0, 0, 4);
+		crops.SendMessage("OnTriggerEnter", patches[1]);
+		Assert.False(game.GameControls.activeSelf || wheel.enabled);
+		Assert.Equal(0, body.velocity.magnitude);
+		Frames(17);
+		Assert.Equal("playing", Outcome(game));
+		Frames(1);
+		Assert.Equal("win", Outcome(game));
+	}
+
+	[Fact]
+	public void DumpedStonesShrinkTheHeapAndTheLastWins()
+	{
+		Collider[] stones = { Tagged<BoxCollider>("stone1", "Stone"), Tagged<BoxCollider>("stone2", "Stone") };
+		foreach (Collider stone in stones)
+			stone.gameObject.AddComponent<MeshRenderer>();
+		DumperController dumper = Make<DumperController>("dumper");
+		dumper.mat = new Material();
+		Animation animation = Make<Animation>("anim");
+		animation.clip = new AnimationClip { name = "dump" };
+		dumper.anim = animation.gameObject;
+		ParticleEmitter falling = Make<ParticleEmitter>("falling");
+		dumper.fallingMat = falling.gameObject;
+		dumper.heap = new GameObject("heap");
+		GameController game = Level(8);
+		dumper.SendMessage("OnTriggerEnter", stones[0]);
+		Assert.Equal("changed", stones[0].tag);
+		Assert.Null(stones[0].GetComponent<BoxCollider>());
+		Assert.Same(dumper.mat, stones[0].GetComponent<MeshRenderer>().material);
+		Assert.Equal(0.999f, dumper.heap.transform.localScale.y, 4);
+		Assert.True(falling.emit);
+		Assert.Equal("dump", animation.playing);
+		Frames(1);
+		Assert.False(falling.emit);
+		dumper.SendMessage("OnTriggerEnter", stones[1]);
+		Frames(17);
+		Assert.Equal("playing", Outcome(game));
+		Frames(1);
+		Assert.Equal("win", Outcome(game));
+		Assert.False(game.GameControls.activeSelf);
+	}
+
+	[Fact]
+	public void LaidStonesAreRecolouredAndTheLastWins()
+	{
+		Collider stone = Tagged<BoxCollider>("stone", "Stone");
+		stone.gameObject.AddComponent<MeshRenderer>();
+		RoadBuilder road = Make<RoadBuilder>("road");
+		road.maters = new[] { new Material() };
+		GameController game = Level(9);
+		road.SendMessage("OnTriggerEnter", stone);
+		Assert.Same(road.maters[0], stone.GetComponent<MeshRenderer>().material);
+		Assert.Null(stone.GetComponent<BoxCollider>());
+		Frames(17);
+		Assert.Equal("playing", Outcome(game));
+		Frames(1);
+		Assert.Equal("win", Outcome(game));
+		Assert.False(game.GameControls.activeSelf);
+	}
+
+	[Fact]
+	public void ExcavatorDigsWithinTwentyAndTheThirdDropWins()
+	{
+		ExcavatprControl digger = Make<Animation>("Excavator").gameObject.AddComponent<ExcavatprControl>();
+		digger.rotateryTop = new GameObject("top");
+		digger.bladeParticles = Hidden("particles");
+		digger.bladeHeap = Hidden("bladeHeap");
+		digger.innerHeap = Hidden("innerHeap");
+		digger.outerHeap = new GameObject("outerHeap");
+		digger.innerCam = Hidden("innerCam");
+		digger.maxRight = 30;
+		digger.maxLeft = -60;
+		new GameObject("camTrget");
+		GameController game = Level(10);
+		digger.rightDown();
+		Frames(100);
+		digger.rightUp();
+		Assert.Equal(30, digger.currentValue);
+		digger.digging();
+		digger.currentValue = -40;
+		digger.dropping();
+		Frames(20);
+		Assert.False(digger.bladeHeap.activeSelf || digger.innerHeap.activeSelf);
+		digger.camSwitch();
+		Assert.False(digger.innerCam.activeSelf);
+		Help.helped = true;
+		digger.camSwitch();
+		Assert.True(digger.innerCam.activeSelf);
+		for (int drop = 0; drop < 3; drop++)
+		{
+			digger.currentValue = 0;
+			digger.digging();
+			digger.currentValue = -40;
+			digger.dropping();
+			Frames(20);
+		}
+		Assert.Equal("(0.6, 3.0, 1.5)", At(digger.innerHeap.transform.localScale));
+		Assert.Equal("(0.0, 0.0, 0.0)", At(digger.outerHeap.transform.localScale));
+		Assert.False(digger.innerCam.activeSelf);
+		Frames(16);
+		Assert.Equal("playing", Outcome(game));
+		Frames(1);
+		Assert.Equal("win", Outcome(game));
+	}
+
+	[Fact]
+	public void ChassisOrFinishReachingTheGoalStopsAndWinsButNotAfterGameOver()
+	{
+		CarControllerV2 car = Make<CarControllerV2>("car");
+		Rigidbody body = car.gameObject.AddComponent<Rigidbody>();
+		Collider chassis = Make<BoxCollider>("Chassis");
+		chassis.transform.parent = car.transform;
+		CarControllerV2 miniTruck = Make<CarControllerV2>("miniTruck");
+		miniTruck.gameObject.AddComponent<Rigidbody>();
+		Collider load = Tagged<BoxCollider>("load", "Finish");
+		load.gameObject.AddComponent<Rigidbody>();
+		Reached goal = Make<Reached>("goal");
+		HeapReached heapGoal = Make<HeapReached>("heapGoal");
+		GameController game = Level(4);
+		body.velocity = new Vector3(0, 0, 5);
+		car.steerInput = miniTruck.steerInput = 0.5f;
+		heapGoal.SendMessage("OnTriggerEnter", chassis);
+		Assert.Equal("playing", Outcome(game));
+		heapGoal.SendMessage("OnTriggerEnter", load);
+		Assert.Equal("win", Outcome(game));
+		Assert.Equal(0, miniTruck.steerInput);
+		goal.SendMessage("OnTriggerEnter", chassis);
+		Assert.Equal(0.5f, car.steerInput);
+		GameController.IsGameOver = false;
+		game.GameControls.SetActive(true);
+		goal.SendMessage("OnTriggerEnter", chassis);
+		Assert.True(GameController.IsGameOver && !game.GameControls.activeSelf);
+		Assert.Equal(0, car.steerInput);
+		Assert.Equal(0, body.velocity.magnitude);
+	}
+
+	[Fact]
+	public void PlaneOverTheRunwayLandsThreeSecondsLater()
+	{
+		PlaneCollision plane = Make<PlaneCollision>("plane");
+		plane.transform.position = new Vector3(0, 10, 0);
+		Tagged<BoxCollider>("runway", "Finish").transform.localScale = new Vector3(10, 1, 10);
+		GameController game = Level(11);
+		Frames(11);
+		Assert.Equal("playing", Outcome(game));
+		Frames(1);
+		Assert.Equal("win", Outcome(game));
+	}
+
+	[Fact]
+	public void WhateverFallsInTheWaterSinksAndCrashes()
+	{
+		Drowned water = Make<Drowned>("water");
+		water.transform.position = new Vector3(0, -1, 0);
+		GameController game = Level(4);
+		Transform car = new GameObject("car").transform;
+		water.SendMessage("OnTriggerEnter", car.gameObject.AddComponent<BoxCollider>());
+		Assert.Equal("(0.0, -9.0, 0.0)", At(car.position));
+		Assert.False(game.GetComponent<SmoothFollow>().enabled);
+		Frames(7);
+		Assert.Equal("playing", Outcome(game));
+		Frames(1);
+		Assert.Equal("Dialogs/crashed", Outcome(game));
+	}
+
+	[Fact]
+	public void PlaneHittingTheGroundBurnsAndTheWaterDetachesItsCamera()
+	{
+		Hitting plane = Make<Hitting>("plane");
+		plane.fire = Hidden("fire");
+		plane.transform.position = new Vector3(0, 0, 100);
+		Transform jetCamera = new GameObject("Jet Camera").transform;
+		jetCamera.parent = plane.transform;
+		GameController game = Level(12);
+		plane.SendMessage("OnCollisionEnter", new Collision { collider = Make<BoxCollider>("hill") });
+		Assert.True(plane.fire.activeSelf);
+		Collider water = Tagged<BoxCollider>("sea", "water");
+		plane.SendMessage("OnCollisionEnter", new Collision { collider = water });
+		Assert.False(water.enabled);
+		Assert.Null(jetCamera.parent);
+		Assert.Equal("(0.0, 0.0, -100.0)", At(jetCamera.position));
+		Frames(11);
+		Assert.Equal("playing", Outcome(game));
+		Frames(1);
+		Assert.Equal("Dialogs/crashed", Outcome(game));
+	}
 }
