@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class LevelTests : SceneTest
@@ -93,8 +94,8 @@ public class LevelTests : SceneTest
 		Frames(11);
 		game.GameOverMessage(1);
 		Assert.Equal("win", Outcome(game));
-		Assert.Equal("3 Sec", game.TimeGameOver.GetComponent<UnityEngine.UI.Text>().text);
-		Assert.Equal("2000", game.ScoreGameOver.GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("3 Sec", game.TimeGameOver.GetComponent<Text>().text);
+		Assert.Equal("2000", game.ScoreGameOver.GetComponent<Text>().text);
 		Assert.Equal(3, PlayerPrefs.GetInt("levels"));
 		Assert.True(game.Nextbutton.activeSelf && !game.GameControls.activeSelf);
 		Assert.Equal(0, Time.timeScale);
@@ -114,7 +115,7 @@ public class LevelTests : SceneTest
 		game = Level(6);
 		game.GameOverMessage(1);
 		Assert.Equal(12, PlayerPrefs.GetInt("levels"));
-		Assert.Equal("2000", game.ScoreGameOver.GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("2000", game.ScoreGameOver.GetComponent<Text>().text);
 	}
 
 	[Fact]
@@ -122,7 +123,7 @@ public class LevelTests : SceneTest
 	{
 		Application.loadedLevel = 4;
 		ObjectiveText objective = Make<ObjectiveText>("objective");
-		objective.objtext = Make<UnityEngine.UI.Text>("text");
+		objective.objtext = Make<Text>("text");
 		objective.okButton = Hidden("OK");
 		Frames(6);
 		Assert.Equal("The C", objective.objtext.text);
@@ -132,5 +133,65 @@ public class LevelTests : SceneTest
 		Assert.False(objective.okButton.activeSelf);
 		Frames(1);
 		Assert.True(objective.okButton.activeSelf);
+	}
+
+	[Fact]
+	public void IndicatorsAnswerAfterTheTutorialAndATurnNeedsTheMatchingOne()
+	{
+		CarControllerV2 car = Make<AudioSource>("car").gameObject.AddComponent<CarControllerV2>();
+		Rigidbody body = car.gameObject.AddComponent<Rigidbody>();
+		IndicatorControl indicators = car.gameObject.AddComponent<IndicatorControl>();
+		IndicatorManager manager = car.gameObject.AddComponent<IndicatorManager>();
+		manager.buttons = new IndicatorManager.controlButtons { rightButton = Make<Button>().gameObject, leftButton = Make<Button>().gameObject, camButton = Make<Button>().gameObject };
+		indicators.rightIndicatorLight = Hidden("right");
+		indicators.leftIndicatorLight = Hidden("left");
+		AudioSource sound = indicators.rightIndicatorLight.AddComponent<AudioSource>();
+		indicators.leftIndicatorLight.AddComponent<AudioSource>();
+		indicators.rightInner = Hidden("rightInner");
+		indicators.leftInner = Hidden("leftInner");
+		indicators.innerCam = Hidden("innerCam");
+		GameController game = Level(4);
+		UnityEngine.Events.UnityEvent right = manager.buttons.rightButton.GetComponent<Button>().onClick, left = manager.buttons.leftButton.GetComponent<Button>().onClick;
+		right.Invoke();
+		manager.buttons.camButton.GetComponent<Button>().onClick.Invoke();
+		Assert.False(indicators.rightIndicatorLight.activeSelf || indicators.innerCam.activeSelf);
+		Help.helped = true;
+		manager.buttons.camButton.GetComponent<Button>().onClick.Invoke();
+		Assert.True(indicators.innerCam.activeSelf);
+		left.Invoke();
+		right.Invoke();
+		Assert.True(indicators.rightIndicatorLight.activeSelf && indicators.rightInner.activeSelf);
+		Assert.False(indicators.leftIndicatorLight.activeSelf || indicators.leftInner.activeSelf);
+		indicators.SendMessage("OnTriggerEnter", Tagged<BoxCollider>("zone", "square"));
+		car.steerInput = 0.5f;
+		body.velocity = new Vector3(0, 0, 3);
+		Frames(10);
+		left.Invoke();
+		body.velocity = new Vector3(0, 0, 2);
+		Frames(10);
+		Assert.Equal("playing", Outcome(game));
+		body.velocity = new Vector3(0, 0, 3);
+		Frames(1);
+		Assert.Equal(0, car.steerInput);
+		Assert.Equal(0, body.velocity.magnitude);
+		Frames(7);
+		Assert.Equal("playing", Outcome(game));
+		Assert.True(sound.enabled);
+		Frames(1);
+		Assert.Equal("Dialogs/voilation", Outcome(game));
+		Frames(1);
+		Assert.False(sound.enabled);
+	}
+
+	[Fact]
+	public void StopLineIsACrash()
+	{
+		IndicatorControl car = Make<AudioSource>("car").gameObject.AddComponent<IndicatorControl>();
+		car.gameObject.AddComponent<CarControllerV2>().gameObject.AddComponent<Rigidbody>();
+		GameController game = Level(4);
+		car.SendMessage("OnTriggerEnter", Tagged<BoxCollider>("line", "stop"));
+		Frames(1);
+		Assert.Equal("Dialogs/crashed", Outcome(game));
+		Assert.Equal("Sounds/HardCrash", car.audio.lastPlayed.name);
 	}
 }

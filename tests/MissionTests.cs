@@ -93,13 +93,6 @@ public class MissionTests : SceneTest
 		Assert.False(blade.bladeSnow.activeSelf);
 	}
 
-	static T Tagged<T>(string name, string tag) where T : Component, new()
-	{
-		T component = Make<T>(name);
-		component.tag = tag;
-		return component;
-	}
-
 	[Fact]
 	public void WateringEveryPatchWinsOnceAndTheFieldTurnsTheWaterOn()
 	{
@@ -312,5 +305,99 @@ public class MissionTests : SceneTest
 		Assert.Equal("playing", Outcome(game));
 		Frames(1);
 		Assert.Equal("Dialogs/crashed", Outcome(game));
+	}
+
+	[Fact]
+	public void TrafficDrivesItsWaypointLoopBrakesForCarsAndItsCrashStartsTheObjective()
+	{
+		TrafficCarController car = Make<Rigidbody>("traffic").gameObject.AddComponent<TrafficCarController>();
+		car.gameObject.AddComponent<AudioSource>();
+		car.rigidbody.mass = 1000;
+		car.enginePower = 500;
+		car.Rayheight = 1;
+		car.AreaforChangePAth = 1;
+		car.wheels = car.tyre = new[] { Make<WheelCollider>().transform, Make<WheelCollider>().transform, Make<WheelCollider>().transform, Make<WheelCollider>().transform };
+		car.target = new[] { new GameObject("a").transform, new GameObject("b").transform };
+		car.target[0].position = new Vector3(10, 0, 10);
+		car.target[1].position = new Vector3(0, 0, 30);
+		car.smoke = Hidden("smoke");
+		GameController game = Level(4);
+		WheelCollider wheel = car.wheels[3].GetComponent<WheelCollider>();
+		Assert.Equal(300, wheel.motorTorque);
+		Assert.Equal("(0.7, 0.0, 0.7)", At(car.transform.forward));
+		Tagged<BoxCollider>("other", "car").transform.position = new Vector3(5, 1, 5);
+		Frames(1);
+		Assert.Equal(0, wheel.motorTorque);
+		Assert.Equal(1500, wheel.brakeTorque);
+		car.transform.position = car.target[0].position;
+		Frames(1);
+		Assert.Equal(1, car.waypoint);
+		car.transform.position = car.target[1].position;
+		Frames(1);
+		Assert.Equal(0, car.waypoint);
+		car.SendMessage("OnTriggerEnter", Make<BoxCollider>("bus"));
+		Assert.True(car.smoke.activeSelf && !car.enabled);
+		Frames(13);
+		Assert.False(GameObject.Find("Objective"));
+		Frames(1);
+		Assert.True(GameObject.Find("Objective"));
+	}
+
+	[Fact]
+	public void FighterRunsTurnsAndHisPunchTakesDownACitizenForCash()
+	{
+		new GameObject("middle");
+		MaxController max = Make<CharacterController>("MAX").gameObject.AddComponent<MaxController>();
+		Animation animation = max.gameObject.AddComponent<Animation>();
+		max.gameObject.AddComponent<AudioSource>();
+		max.joystick = Make<Joystick>("joystick");
+		animation["Animation3"].length = 0.5f;
+		max.cashFall = Make<Animation>("cash").gameObject;
+		max.cashFall.animation["coinAnimation"].length = 1;
+		max.cashFall.SetActive(false);
+		max.citizen1Dead = Hidden("dead");
+		CharactersScript citizen = Make<CharacterController>("citizen1").gameObject.AddComponent<CharactersScript>();
+		citizen.gameObject.AddComponent<Animation>();
+		citizen.enabled = false;
+		citizen.transform.position = new Vector3(0, 1, 3);
+		max.joystick.position = new Vector2(0.6f, 0.55f);
+		Frames(1);
+		Assert.Equal("run", animation.playing);
+		Assert.Equal("(0.0, 0.0, 0.9)", At(max.transform.position));
+		Assert.Equal(0.0175f, max.transform.forward.x, 4);
+		max.joystick.position = new Vector2(0, 0);
+		max.punching();
+		Assert.Equal("Animation3", animation.playing);
+		Frames(1);
+		Assert.False(citizen.gameObject.activeSelf || citizen.enabled);
+		Assert.Equal("(0.0, 1.0, 3.0)", At(GameObject.Find("dead(Clone)").transform.position));
+		Assert.True(max.cashFall.activeSelf);
+		Frames(4);
+		Assert.False(max.cashFall.activeSelf);
+		Assert.Equal(500, PlayerPrefs.GetInt("Score"));
+		Assert.Equal(1, PlayerPrefs.GetInt("kills"));
+	}
+
+	[Fact]
+	public void IntroSpinsThenHandsTheWheelAndCameraToTheCar()
+	{
+		Rotatescript intro = Make<Rotatescript>("intro");
+		intro.Speed = 90;
+		intro.controls = Hidden("controls");
+		intro.arrow = Hidden("arrow");
+		intro.target = Make<CarControllerV2>("car").gameObject;
+		Rotation wheel = intro.target.AddComponent<Rotation>();
+		wheel.enabled = false;
+		GameController game = Level(4);
+		Frames(3);
+		Assert.Equal("(1.0, 0.0, 0.0)", At(intro.transform.forward));
+		Frames(28);
+		Assert.False(intro.controls.activeSelf || wheel.enabled);
+		Frames(1);
+		Assert.True(intro.controls.activeSelf && intro.arrow.activeSelf && wheel.enabled);
+		SmoothFollow follow = game.GetComponent<SmoothFollow>();
+		Assert.Same(intro.target.transform, follow.target);
+		Assert.Equal(10, follow.distance);
+		Assert.Equal(6, follow.height);
 	}
 }

@@ -19,6 +19,13 @@ public abstract class SceneTest
 		return new GameObject(name).AddComponent<T>();
 	}
 
+	protected static T Tagged<T>(string name, string tag) where T : Component, new()
+	{
+		T component = Make<T>(name);
+		component.tag = tag;
+		return component;
+	}
+
 	protected static GameObject Hidden(string name)
 	{
 		GameObject hidden = new GameObject(name);
