@@ -56,6 +56,7 @@ static class Program
 		Make<Camera>("hcamera");
 		Reached parking = Make<Reached>("Parking");
 		parking.transform.position = new Vector3(0, 0, 30);
+		parking.gameObject.AddComponent<BoxCollider>();
 		follow.SetTarget(car.transform);
 		Frames(1);
 

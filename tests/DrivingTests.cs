@@ -14,11 +14,8 @@ public class DrivingTests : SceneTest
 		Frames(400);
 		Assert.Equal("playing", Outcome(game));
 		timer.Start();
-		Frames(199);
-		Assert.Equal("playing", Outcome(game));
-		Frames(1);
+		EndsAfter(200, game, "Dialogs/TIMES-UP");
 		Assert.Equal(100, PlayerPrefs.GetInt("Seconds"));
-		Assert.Equal("Dialogs/TIMES-UP", Outcome(game));
 	}
 
 	static CarControllerV2 WheelCar()

@@ -174,11 +174,8 @@ public class LevelTests : SceneTest
 		Frames(1);
 		Assert.Equal(0, car.steerInput);
 		Assert.Equal(0, body.velocity.magnitude);
-		Frames(7);
-		Assert.Equal("playing", Outcome(game));
 		Assert.True(sound.enabled);
-		Frames(1);
-		Assert.Equal("Dialogs/voilation", Outcome(game));
+		EndsAfter(8, game, "Dialogs/voilation");
 		Frames(1);
 		Assert.False(sound.enabled);
 	}

@@ -34,11 +34,7 @@ public class MissionTests : SceneTest
 		parking.called();
 		Assert.False(parking.rescueCall.activeSelf || parking.innerCam.activeSelf);
 		Assert.Same(parking.camPath.transform, game.GetComponent<SmoothFollow>().target);
-		Assert.Equal("playing", Outcome(game));
-		Frames(19);
-		Assert.Equal("playing", Outcome(game));
-		Frames(1);
-		Assert.Equal("win", Outcome(game));
+		EndsAfter(20, game, "win");
 		Assert.Equal(7.5f, parking.camPath.transform.position.y);
 	}
 
@@ -124,10 +120,7 @@ public class MissionTests : SceneTest
 		crops.SendMessage("OnTriggerEnter", patches[1]);
 		Assert.False(game.GameControls.activeSelf || wheel.enabled);
 		Assert.Equal(0, body.velocity.magnitude);
-		Frames(17);
-		Assert.Equal("playing", Outcome(game));
-		Frames(1);
-		Assert.Equal("win", Outcome(game));
+		EndsAfter(18, game, "win");
 	}
 
 	[Fact]
@@ -155,10 +148,7 @@ public class MissionTests : SceneTest
 		Frames(1);
 		Assert.False(falling.emit);
 		dumper.SendMessage("OnTriggerEnter", stones[1]);
-		Frames(17);
-		Assert.Equal("playing", Outcome(game));
-		Frames(1);
-		Assert.Equal("win", Outcome(game));
+		EndsAfter(18, game, "win");
 		Assert.False(game.GameControls.activeSelf);
 	}
 
@@ -173,10 +163,7 @@ public class MissionTests : SceneTest
 		road.SendMessage("OnTriggerEnter", stone);
 		Assert.Same(road.maters[0], stone.GetComponent<MeshRenderer>().material);
 		Assert.Null(stone.GetComponent<BoxCollider>());
-		Frames(17);
-		Assert.Equal("playing", Outcome(game));
-		Frames(1);
-		Assert.Equal("win", Outcome(game));
+		EndsAfter(18, game, "win");
 		Assert.False(game.GameControls.activeSelf);
 	}
 
@@ -219,10 +206,7 @@ public class MissionTests : SceneTest
 		Assert.Equal("(0.6, 3.0, 1.5)", At(digger.innerHeap.transform.localScale));
 		Assert.Equal("(0.0, 0.0, 0.0)", At(digger.outerHeap.transform.localScale));
 		Assert.False(digger.innerCam.activeSelf);
-		Frames(16);
-		Assert.Equal("playing", Outcome(game));
-		Frames(1);
-		Assert.Equal("win", Outcome(game));
+		EndsAfter(17, game, "win");
 	}
 
 	[Fact]
@@ -263,10 +247,7 @@ public class MissionTests : SceneTest
 		plane.transform.position = new Vector3(0, 10, 0);
 		Tagged<BoxCollider>("runway", "Finish").transform.localScale = new Vector3(10, 1, 10);
 		GameController game = Level(11);
-		Frames(11);
-		Assert.Equal("playing", Outcome(game));
-		Frames(1);
-		Assert.Equal("win", Outcome(game));
+		EndsAfter(12, game, "win");
 	}
 
 	[Fact]
@@ -279,10 +260,7 @@ public class MissionTests : SceneTest
 		water.SendMessage("OnTriggerEnter", car.gameObject.AddComponent<BoxCollider>());
 		Assert.Equal("(0.0, -9.0, 0.0)", At(car.position));
 		Assert.False(game.GetComponent<SmoothFollow>().enabled);
-		Frames(7);
-		Assert.Equal("playing", Outcome(game));
-		Frames(1);
-		Assert.Equal("Dialogs/crashed", Outcome(game));
+		EndsAfter(8, game, "Dialogs/crashed");
 	}
 
 	[Fact]
@@ -301,10 +279,7 @@ public class MissionTests : SceneTest
 		Assert.False(water.enabled);
 		Assert.Null(jetCamera.parent);
 		Assert.Equal("(0.0, 0.0, -100.0)", At(jetCamera.position));
-		Frames(11);
-		Assert.Equal("playing", Outcome(game));
-		Frames(1);
-		Assert.Equal("Dialogs/crashed", Outcome(game));
+		EndsAfter(12, game, "Dialogs/crashed");
 	}
 
 	[Fact]

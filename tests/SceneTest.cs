@@ -80,6 +80,15 @@ public abstract class SceneTest
 		return picture == null ? "win" : picture.name;
 	}
 
+	/// <summary>Still playing one frame before the last of these frames, and then ended so.</summary>
+	protected static void EndsAfter(int frames, GameController game, string outcome)
+	{
+		Frames(frames - 1);
+		Assert.Equal("playing", Outcome(game));
+		Frames(1);
+		Assert.Equal(outcome, Outcome(game));
+	}
+
 	/// <summary>A finger that lands on the steering wheel at the first angle (degrees round its
 	/// centre, 120, 165 on the 800 x 480 screen) and drags through the others, a frame each.</summary>
 	protected static void Drag(params int[] angles)
