@@ -88,7 +88,7 @@ public class LevelSelectionScript : MonoBehaviour
 	}
 
 	public void selectButton(){
-		Application.LoadLevel(PlayerPrefs.GetInt("temp",0));
+		Application.LoadLevel(PlayerPrefs.GetInt("level",0));
 		Debug.Log(PlayerPrefs.GetInt("levels",0));
 	}
 }

@@ -72,5 +72,7 @@ public class MenuTests : SceneTest
 		Assert.Equal(5, PlayerPrefs.GetInt("level"));
 		selection.backButton();
 		Assert.Equal(2, Application.requestedLevel);
+		selection.selectButton();
+		Assert.Equal(5, Application.requestedLevel);
 	}
 }
