@@ -28,7 +28,7 @@ public class Hitting : MonoBehaviour {
 			// is reported 3 s later.
 			crashed = true;
             coll.collider.GetComponent<BoxCollider>().enabled = false;
-			Vector3 storeCam = GameObject.Find("Jet Camera").transform.localPosition ;
+			Vector3 storeCam = GameObject.Find("Jet Camera").transform.position ;
 			GameObject.Find("Jet Camera").transform.parent =null;
 			GameObject.Find("Jet Camera").transform.position =storeCam ;
 

@@ -270,6 +270,7 @@ public class MissionTests : SceneTest
 		plane.fire = Hidden("fire");
 		plane.transform.position = new Vector3(0, 0, 100);
 		Transform jetCamera = new GameObject("Jet Camera").transform;
+		jetCamera.position = new Vector3(0, 4, 90);
 		jetCamera.parent = plane.transform;
 		GameController game = Level(12);
 		plane.SendMessage("OnCollisionEnter", new Collision { collider = Make<BoxCollider>("hill") });
@@ -278,7 +279,7 @@ public class MissionTests : SceneTest
 		plane.SendMessage("OnCollisionEnter", new Collision { collider = water });
 		Assert.False(water.enabled);
 		Assert.Null(jetCamera.parent);
-		Assert.Equal("(0.0, 0.0, -100.0)", At(jetCamera.position));
+		Assert.Equal("(0.0, 4.0, 90.0)", At(jetCamera.position));
 		EndsAfter(12, game, "Dialogs/crashed");
 	}
 
