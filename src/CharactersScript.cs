@@ -14,7 +14,7 @@ public class CharactersScript : MonoBehaviour {
 	void Update () {
 		Vector3 toward = waypoints[current].position - transform.position;
 		Vector3 step = toward.normalized * speed * Time.deltaTime;
-		if(toward.magnitude <= step.magnitude){
+		if(toward.magnitude <= speed * Time.deltaTime){
 			step = toward;
 			current = (current + 1) % waypoints.Length;
 		}

@@ -171,14 +171,14 @@ public class DrivingTests : SceneTest
 	{
 		CharactersScript walker = Make<CharactersScript>("citizen1");
 		walker.speed = 2;
-		walker.waypoints = new[] { new GameObject("a").transform, new GameObject("b").transform };
+		walker.waypoints = new[] { new GameObject("a").transform, new GameObject("b").transform, new GameObject("c").transform };
 		walker.waypoints[0].position = new Vector3(0, 0, 2);
 		walker.waypoints[1].position = new Vector3(2, 0, 2);
-		Frames(4);
+		Frames(50, 0.02f);
 		Assert.Equal("(0.0, 0.0, 2.0)", At(walker.transform.position));
 		Assert.Equal("(0.0, 0.0, 1.0)", At(walker.transform.forward));
-		Frames(6);
-		Assert.Equal("(1.0, 0.0, 2.0)", At(walker.transform.position));
-		Assert.Equal("(-1.0, 0.0, 0.0)", At(walker.transform.forward));
+		Frames(126, 0.02f);
+		Assert.Equal("(0.0, 0.0, 0.1)", At(walker.transform.position));
+		Assert.Equal("(0.0, 0.0, 1.0)", At(walker.transform.forward));
 	}
 }
