@@ -12,8 +12,8 @@ public class CarController : MonoBehaviour {
 	public WheelCollider[] frontWheels = new WheelCollider[0];
 	// Use this for initialization
 	void Start () {
-		// Integer division as in TrafficCarController, so a full 270 wheel gives the "steer" setting.
-		divider = 270 / PlayerPrefs.GetInt("steer", 15);
+		// Float division, so a full 270 wheel gives the "steer" setting.
+		divider = 270f / PlayerPrefs.GetInt("steer", 15);
 	}
 	
 	// Update is called once per frame
