@@ -44,13 +44,12 @@ public class MaxController : MonoBehaviour {
 		// punchingBool stays true for the length of Animation3, from punching() until stopPunch.
 		if(punchingBool){
 			
-			// The 0.2 scale only shortens the debug line. Physics.Raycast with no maxDistance has
-			// unlimited range.
+			// The 0.2 scale only shortens the debug line. The punch reaches 1.5 units from middle.
 			Vector3 forward = middle.transform.TransformDirection(Vector3.forward) * 0.2f;
 			Debug.DrawRay(middle.transform.position, forward, Color.green);
 			ray=new Ray(middle.transform.position, forward);
 			
-			if(Physics.Raycast(ray,out hit)){
+			if(Physics.Raycast(ray,out hit,1.5f)){
 
 					// Hits are matched by exact collider name. The hit citizen is deactivated, so
 					// later rays in the same punch cannot hit it again.

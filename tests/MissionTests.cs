@@ -335,7 +335,7 @@ public class MissionTests : SceneTest
 		CharactersScript citizen = Make<CharacterController>("citizen1").gameObject.AddComponent<CharactersScript>();
 		citizen.gameObject.AddComponent<Animation>();
 		citizen.enabled = false;
-		citizen.transform.position = new Vector3(0, 1, 3);
+		citizen.transform.position = new Vector3(0, 1, 10);
 		max.joystick.position = new Vector2(0.6f, 0.55f);
 		Frames(1);
 		Assert.Equal("run", animation.playing);
@@ -345,8 +345,12 @@ public class MissionTests : SceneTest
 		max.punching();
 		Assert.Equal("Animation3", animation.playing);
 		Frames(1);
+		Assert.True(citizen.gameObject.activeSelf);
+		citizen.transform.position = new Vector3(0, 1, 2.5f);
+		max.punching();
+		Frames(1);
 		Assert.False(citizen.gameObject.activeSelf || citizen.enabled);
-		Assert.Equal("(0.0, 1.0, 3.0)", At(GameObject.Find("dead(Clone)").transform.position));
+		Assert.Equal("(0.0, 1.0, 2.5)", At(GameObject.Find("dead(Clone)").transform.position));
 		Assert.True(max.cashFall.activeSelf);
 		Frames(4);
 		Assert.False(max.cashFall.activeSelf);

@@ -58,6 +58,11 @@ namespace UnityEngine
 			return Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity);
 		}
 
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		{
+			return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
+		}
+
 		/// <summary>Nearest enabled collider of an active object, each an axis-aligned box at its
 		/// position sized by its scale (a BoxCollider's times its size). A box that holds the origin
 		/// is not hit.</summary>
