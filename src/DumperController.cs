@@ -31,7 +31,8 @@ public class DumperController : MonoBehaviour {
 	
 	}
 	void OnTriggerEnter(Collider entered){
-		// The count drops for every entering collider, whatever its tag.
+		// Only colliders tagged "Stone" are counted.
+		if(entered.tag!="Stone") return;
 		count--;
 		if (count == 0 && !completed)
 		{

@@ -18,7 +18,8 @@ public class RoadBuilder : MonoBehaviour {
 	
 	
 	void OnTriggerEnter(Collider entered){
-		// Every entry decrements count, and the BoxCollider is removed so a stone cannot enter
+		if(entered.tag!="Stone") return;
+		// Every stone entry decrements count, and the BoxCollider is removed so a stone cannot enter
 		// twice. With 10 stones, the tenth entry schedules completion 4.5 seconds later. The
 		// completed flag limits this to once.
 		count=count-1;

@@ -138,6 +138,7 @@ public class MissionTests : SceneTest
 		dumper.fallingMat = falling.gameObject;
 		dumper.heap = new GameObject("heap");
 		GameController game = Level(8);
+		dumper.SendMessage("OnTriggerEnter", Make<BoxCollider>("road"));
 		dumper.SendMessage("OnTriggerEnter", stones[0]);
 		Assert.Equal("changed", stones[0].tag);
 		Assert.Null(stones[0].GetComponent<BoxCollider>());
@@ -160,6 +161,7 @@ public class MissionTests : SceneTest
 		RoadBuilder road = Make<RoadBuilder>("road");
 		road.maters = new[] { new Material() };
 		GameController game = Level(9);
+		road.SendMessage("OnTriggerEnter", Make<BoxCollider>("dumper"));
 		road.SendMessage("OnTriggerEnter", stone);
 		Assert.Same(road.maters[0], stone.GetComponent<MeshRenderer>().material);
 		Assert.Null(stone.GetComponent<BoxCollider>());
