@@ -133,6 +133,14 @@ public class TrafficCarController : MonoBehaviour
             power = 0.6f;
             CollidersPower();
         }
+        // At or above speedLimit with no car ahead, the motor torque is released.
+        else if(!stopCar)
+        {
+            GetCollider(0).motorTorque = 0;
+            GetCollider(1).motorTorque = 0;
+            GetCollider(2).motorTorque = 0;
+            GetCollider(3).motorTorque = 0;
+        }
        
         WheelRotation();
         temp = target[waypoint];

@@ -303,6 +303,9 @@ public class MissionTests : SceneTest
 		WheelCollider wheel = car.wheels[3].GetComponent<WheelCollider>();
 		Assert.Equal(300, wheel.motorTorque);
 		Assert.Equal("(0.7, 0.0, 0.7)", At(car.transform.forward));
+		car.rigidbody.velocity = new Vector3(0, 0, 12);
+		Frames(2);
+		Assert.Equal(0, wheel.motorTorque);
 		Tagged<BoxCollider>("other", "car").transform.position = new Vector3(5, 1, 5);
 		Frames(1);
 		Assert.Equal(0, wheel.motorTorque);
