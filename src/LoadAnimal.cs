@@ -43,13 +43,13 @@ public class LoadAnimal : MonoBehaviour {
 					// Forward and back need more than 0.3 on y, turning needs more than 0.5 on x,
 					// and idle needs both axes within 0.1.
 					if(joystick.position.y > 0.3f){  
-						pos = transform.forward * (1) * 1.5f * Time.deltaTime;
+						pos = transform.forward * 1.5f * Time.deltaTime;
 						animation.wrapMode = WrapMode.Loop;
 						animation.Play("walk");
 					}
 
 					if(joystick.position.y < -0.3f) {           
-						pos =  -transform.forward * (1) * 1.5f * Time.deltaTime;
+						pos =  -transform.forward * 1.5f * Time.deltaTime;
 						animation.wrapMode = WrapMode.Loop;
 						animation.Play("walk");
 					}

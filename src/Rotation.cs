@@ -206,11 +206,11 @@ public class Rotation : MonoBehaviour
 			// centre. For example, going from -30 to -40 adds 10.
 			if (actualAngle < 0 && currentAngle < 0)
 			{
-				this.total += Mathf.Abs((currentAngle)) - Mathf.Abs((actualAngle));
+				this.total += Mathf.Abs(currentAngle) - Mathf.Abs(actualAngle);
 			}
 			if (actualAngle > 0 && currentAngle > 0)
 			{
-				this.total += Mathf.Abs((Mathf.RoundToInt(actualAngle))) - Mathf.Abs((Mathf.RoundToInt(currentAngle)));
+				this.total += Mathf.Abs(actualAngle) - Mathf.Abs(currentAngle);
 			}
 			
 			if (this.total >= this.prevtotal)

@@ -192,12 +192,12 @@ public class RotationCarController : MonoBehaviour {
 			// Only same-side angles count. For example, going from 40 to 30 adds 10 degrees.
 			if (actualAngle < 0 && currentAngle < 0)
 			{
-				this.total += Mathf.Abs((currentAngle)) - Mathf.Abs((actualAngle));
+				this.total += Mathf.Abs(currentAngle) - Mathf.Abs(actualAngle);
 				carScript.steer = total / carScript.divider;
 			}
 			if (actualAngle > 0 && currentAngle > 0)
 			{
-				this.total += Mathf.Abs((Mathf.RoundToInt(actualAngle))) - Mathf.Abs((Mathf.RoundToInt(currentAngle)));
+				this.total += Mathf.Abs(actualAngle) - Mathf.Abs(currentAngle);
 				carScript.steer = total / carScript.divider;
 			}
 			

@@ -200,7 +200,7 @@ public class TrafficCarController : MonoBehaviour
     {
         // Brake torque is cleared before motor torque is set, so earlier braking does not hold the
         // wheels. With enginePower 500, each wheel gets 300.
-        power = (0.6f * enginePower * 1);
+        power = 0.6f * enginePower;
         GetCollider(0).brakeTorque = 0;
         GetCollider(1).brakeTorque = 0;
         GetCollider(2).brakeTorque = 0;

@@ -154,7 +154,6 @@ namespace UnityEngine
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int value) { return Math.Abs(value); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 
 		/// <summary>As Unity does it: below min gives min, else above max gives max.</summary>
 		public static float Clamp(float value, float min, float max)
