@@ -10,8 +10,8 @@ public class CropGrowth : MonoBehaviour {
 	public GameObject[] waterParticles;
 	private GameObject[] patches;
 	private GameObject[] wheatPlants;
-	int count = 1;
-    int counter = 1;
+	int patchCount = 1;
+    int wheatCount = 1;
 	public GameObject arrow1;
 	public GameObject arrow2;
 	// Use this for initialization
@@ -19,8 +19,8 @@ public class CropGrowth : MonoBehaviour {
 		patches = GameObject.FindGameObjectsWithTag("patch");
 		wheatPlants=GameObject.FindGameObjectsWithTag("wheat");
 		// Counts are taken once, at Start, so patches or wheat tagged later are never counted.
-		count = patches.Length;
-        counter = wheatPlants.Length;
+		patchCount = patches.Length;
+        wheatCount = wheatPlants.Length;
 	}
 	
 	// Update is called once per frame
@@ -40,8 +40,8 @@ public class CropGrowth : MonoBehaviour {
 			entered.GetComponent<MeshRenderer>().enabled=true;
 			// Retagging the patch stops a second pass over it from being counted again.
 			entered.collider.tag="Untagged";
-			count--;
-			if(count==0 &&!completed){
+			patchCount--;
+			if(patchCount==0 &&!completed){
 				GameObject.Find("Controls").SetActive(false);
 				GameObject.Find("tractor").GetComponent<CarController>().resetCar();
 				GameObject.Find("tractor").GetComponent<RotationCarController>().enabled=false;
@@ -54,8 +54,8 @@ public class CropGrowth : MonoBehaviour {
         else if (!CarController.reverse && entered.collider.tag == "wheat")
         {
             Destroy(entered.collider.gameObject);
-            counter--;
-            if (counter == 0 && !completed)
+            wheatCount--;
+            if (wheatCount == 0 && !completed)
             {
                 GameObject.Find("Controls").SetActive(false);
                 GameObject.Find("harvester").GetComponent<CarController>().resetCar();

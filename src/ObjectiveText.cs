@@ -8,7 +8,7 @@ public class ObjectiveText : MonoBehaviour
 {
     private string[] objectives;
     public Text objtext;
-    private string temp;
+    private string objective;
     public GameObject help;
     public GameObject okButton;
     private int counter;
@@ -31,7 +31,7 @@ public class ObjectiveText : MonoBehaviour
 
         // Scene index minus 4 picks the message, so the first ten training levels must sit at
         // build indices 4 to 13; any other index throws IndexOutOfRangeException.
-        temp = objectives[Application.loadedLevel-4];
+        objective = objectives[Application.loadedLevel-4];
         
         counter = 0;
 
@@ -52,9 +52,9 @@ public class ObjectiveText : MonoBehaviour
     {
         yield return new WaitForSeconds(0.1f);
         // Disabling this component stops the typing early and goes straight to showing the button.
-        if (counter < temp.Length && enabled == true)
+        if (counter < objective.Length && enabled == true)
         {
-            objtext.text += temp[counter];
+            objtext.text += objective[counter];
             counter++;
             StartCoroutine(delaytext());
         }

@@ -43,7 +43,7 @@ public class TrafficCarController : MonoBehaviour
     float distt;
     public GameObject controls;
     public GameObject joustick;
-    float speed;
+    float distanceFromStart;
     Vector3 startingPosition;
     public bool stopCar = false;
     string trailerName;
@@ -154,8 +154,7 @@ public class TrafficCarController : MonoBehaviour
             apply_gas = false;
         SteerTheCar();
 
-        // This is the straight-line distance from the spawn point, not a velocity.
-        speed = (startingPosition - transform.position).magnitude;
+        distanceFromStart = (startingPosition - transform.position).magnitude;
       
     }
 
