@@ -14,7 +14,7 @@ public class LevelSelectionScript : MonoBehaviour
 		public GameObject BackButton;
 		public AudioClip touch;
 		public GameObject Loading;
-		private int temp;
+		private int selectedLevel;
     void Start()
     {
 
@@ -27,7 +27,7 @@ public class LevelSelectionScript : MonoBehaviour
 				} 
 				unlocklevel=PlayerPrefs.GetInt("levels");
 				SetLock();
-				temp = 0;
+				selectedLevel = 0;
     }
 
     void Update()
@@ -37,16 +37,16 @@ public class LevelSelectionScript : MonoBehaviour
 				
     }
 
-	public void CheckLevelIslocked(int temp){
+	public void CheckLevelIslocked(int level){
 		audio.PlayOneShot(touch);
 	
 		// Only button indices below the saved unlock count load. Stage scenes start at build index
 		// 4, so button 0 loads scene 4 and button 2 loads scene 6.
-		if(temp < unlocklevel){
-			PlayerPrefs.SetInt("level",temp+4);
+		if(level < unlocklevel){
+			PlayerPrefs.SetInt("level",level+4);
 			PlayerPrefs.Save();
 			Loading.SetActive(true);
-			Application.LoadLevel(temp+4);
+			Application.LoadLevel(level+4);
 		}
 		
 	
@@ -66,9 +66,9 @@ public class LevelSelectionScript : MonoBehaviour
 		for(  i=0; i<Levels.Length; ++i){
 			
 		
-				temp = i;
+				selectedLevel = i;
 				audio.PlayOneShot(touch);
-				CheckLevelIslocked(temp);
+				CheckLevelIslocked(selectedLevel);
 			break;
 			
 	

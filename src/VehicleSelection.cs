@@ -11,7 +11,7 @@ public class VehicleSelection : MonoBehaviour {
 	public GameObject[] locks;
 	public AudioClip click;
 
-	int temp;
+	int selectedLevel;
     void Start()
     {
         if(Application.platform == RuntimePlatform.Android)
@@ -92,24 +92,24 @@ public class VehicleSelection : MonoBehaviour {
 		// The loop body runs once and then breaks, so the shown level, Counter, is checked.
 		for(i=0;i<Levels.Length;)
 		{
-		temp =Counter;
+		selectedLevel =Counter;
 		audio.PlayOneShot(click);
-		CheckLevelIslocked(temp);
+		CheckLevelIslocked(selectedLevel);
 		break;
 	}
 		
 	}
-	public void CheckLevelIslocked(int temp)
+	public void CheckLevelIslocked(int level)
 	{
 		audio.PlayOneShot(click);
-		if(temp < unlocklevel)
+		if(level < unlocklevel)
 		{
 			// The scene index is the level index plus 4, so level 0 loads scene 4. It is stored
 			// under "level".
-			PlayerPrefs.SetInt("level",temp+4);
+			PlayerPrefs.SetInt("level",level+4);
 			PlayerPrefs.Save();
 		Loading.SetActive(true);
-           Application.LoadLevel(temp+4);
+           Application.LoadLevel(level+4);
         }
     }
 	
